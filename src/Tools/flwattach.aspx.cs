@@ -8,14 +8,12 @@ using System.Web.UI.WebControls;
 using Sysmis.Common.Utility;
 using Sysmis.Data;
 using Sysmis.Factory.BLL;
-using Sysmis.Factory.Pager;
-using Sysmis.Wizard;
 namespace Meeting.Tools
 {
     public partial class flwattach : System.Web.UI.Page
     {
-        string rootDir = @"D:\SheetAttach\";
-        string tempDir = @"D:\SheetAttach\TEMP\";
+        string rootDir = iPath.GetiPath("pathAttach");
+        string tempDir = iPath.GetiPath("pathAttach") + @"TEMP\";
         int fileSize = 1024 * 1024 * 4; //默认4M
 
         private string files_path, flow, dept, sheet, emp;

@@ -8,14 +8,12 @@ using System.Web.UI.WebControls;
 using Sysmis.Common.Utility;
 using Sysmis.Data;
 using Sysmis.Factory.BLL;
-using Sysmis.Factory.Pager;
-using Sysmis.Wizard;
 namespace Meeting.ZX
 {
     public partial class Emeetingfiles : System.Web.UI.Page
     {
-        string rootDir = @"D:\SheetAttach\Meeting\";
-        string tempDir = @"D:\SheetAttach\TEMP\";
+        string rootDir = iPath.GetiPath("pathAttach") + @"Meeting\";
+        string tempDir = iPath.GetiPath("pathAttach") + @"TEMP\";
         private string rpt_file;
         private string files_path;
         public DataTable dtMeeting
@@ -103,7 +101,7 @@ namespace Meeting.ZX
             string yuanlink = "http://" + System.Web.HttpContext.Current.Request.Url.Host + "/SheetAttach/Meeting/" +meeting_id+"/";
             for (int i = 0; i < allFiles.Length; i++)
             {
-                Links = Links + "<a href='" + yuanlink + allFiles[i].Substring(30) + "'>浏览</a>";
+                Links = Links + "<a href='" + yuanlink + Path.GetFileName(allFiles[i]) + "'>浏览</a>";
                 SortedList slParams = new SortedList();
               
                 slParams["rpt_file"] = flowfile;

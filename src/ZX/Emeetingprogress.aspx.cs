@@ -1,5 +1,7 @@
 using Meeting.pubs;
 using Sysmis.Common;
+using Utility = Sysmis.Common.Utility;
+using DataTables = Sysmis.Common.DataTables;
 using Sysmis.Common.DataTables;
 using Sysmis.Factory.BLL;
 using Sysmis.Data;

@@ -4,8 +4,6 @@ using System.Text;
 using Sysmis.Common.Utility;
 using Sysmis.Data;
 using Sysmis.Factory.BLL;
-using Sysmis.Factory.Pager;
-using Sysmis.Wizard;
 
 namespace Meeting.ZX
 {

@@ -7,10 +7,8 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using Sysmis.Data;
-using Sysmis.Logic;
 using Sysmis.Factory.BLL;
 using Sysmis.Special;
-using Microsoft.ApplicationBlocks.Data;
 using Sysmis.Special.Report;
 
 namespace Meeting.ZX

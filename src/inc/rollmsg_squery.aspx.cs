@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 
-using Sysmis.Common.Utility;
+using Meeting.pubs;
 
 using Sysmis.Factory.BLL;
 using System.Globalization;

@@ -13,7 +13,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getLoginID()
         {
-           return string.IsNullOrEmpty(Sysmis.Common.Utility.Cookies.GetCookie("login_id"))? "test" : Sysmis.Common.Utility.Cookies.GetCookie("login_id");
+           return string.IsNullOrEmpty(Cookies.GetCookie("login_id"))? "test" : Cookies.GetCookie("login_id");
         }
         /// <summary>
         /// 员工工号
@@ -21,7 +21,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getEmp_no()
         {
-            return string.IsNullOrEmpty(Sysmis.Common.Utility.Cookies.GetCookie("emp_no"))? "12345" : Sysmis.Common.Utility.Cookies.GetCookie("emp_no");
+            return string.IsNullOrEmpty(Cookies.GetCookie("emp_no"))? "12345" : Cookies.GetCookie("emp_no");
         }
         /// <summary>
         /// 用户名
@@ -29,7 +29,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getEmp_name()
         {
-            return string.IsNullOrEmpty(Sysmis.Common.Utility.Cookies.GetCookie("emp_name"))? "测试人" : Sysmis.Common.Utility.Cookies.GetCookie("emp_name");
+            return string.IsNullOrEmpty(Cookies.GetCookie("emp_name"))? "测试人" : Cookies.GetCookie("emp_name");
         }
         /// <summary>
         /// 部门编号
@@ -37,7 +37,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getDept_no()
         {
-            return string.IsNullOrEmpty(Sysmis.Common.Utility.Cookies.GetCookie("dept_no"))? "0000" : Sysmis.Common.Utility.Cookies.GetCookie("dept_no");
+            return string.IsNullOrEmpty(Cookies.GetCookie("dept_no"))? "0000" : Cookies.GetCookie("dept_no");
         }
     }
 }
