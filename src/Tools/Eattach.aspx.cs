@@ -14,8 +14,8 @@ namespace Meeting.Tools
         private string param;
         private string meeting_id;
         private static string emp_no;
-        private string rootDir = "D:\\SheetAttach\\Meeting\\";
-        private string tempDir = "D:\\SheetAttach\\TEMP\\";
+        private string rootDir = Sysmis.Common.Utility.iPath.GetiPath("pathAttach") + "Meeting\\";
+        private string tempDir = Sysmis.Common.Utility.iPath.GetiPath("pathAttach") + "TEMP\\";
         protected HtmlHead Head1;
         protected HtmlForm form1;
         protected Label TBmeeting_id;
@@ -60,7 +60,7 @@ namespace Meeting.Tools
             for (int i = 0; i < files.Length; i++)
             {
                 html += "<tr><td>";
-                html += "<a href='" + url + files[i].Substring(30) + "'>" + files[i].Substring(36) + "</a>";
+                html += "<a href='" + url + Path.GetFileName(files[i]) + "'>" + Path.GetFileName(files[i]).Substring(6) + "</a>";
                 html += "</td></tr>";
             }
             html += "</table>";
@@ -75,9 +75,9 @@ namespace Meeting.Tools
         private static bool IsUnder(string baseDir, string path)
         {
             string root = Path.GetFullPath(baseDir);
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                root += "\\";
+                root += Path.DirectorySeparatorChar;
             }
             string full = Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);

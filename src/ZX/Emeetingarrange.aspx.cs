@@ -189,7 +189,7 @@ using Sysmis.Data;
 
             DateTime startdate = new DateTime(year, month, 1);
             DateTime enddate = new DateTime(year, month, DateTime.DaysInMonth(year, month));
-            string filter1 = "date_meeting >= '" + startdate + "'and date_meeting < ='" + enddate + "' and grade='公司'";
+            string filter1 = "date_meeting >= '" + startdate + "'and date_meeting <='" + enddate + "' and grade='公司'";
 
             DataTable dt = new Sysmis.Data.eTable("hs", "meeting").NewTable();
             dt = new Sysmis.Data.eTable("hs", "meeting").GetDataSet("meet_name,date_meeting,hold", filter1);
