@@ -11,7 +11,7 @@ namespace Meeting
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            ss.Attributes.Add("onclick", "ShowIframe('会议申请','Emeeting.aspx?',260,180);return false;");
+            ss.Attributes.Add("onclick", "ShowIframe('会议申请','ZX/Emeeting.aspx?',260,180);return false;");
         }
     }
 }
