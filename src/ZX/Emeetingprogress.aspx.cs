@@ -392,8 +392,7 @@ namespace Meeting.ZX
             DataTable dt1;
             dt1 = new DataTable();
             dt1 = new eTable("hs", "meetingprogress").GetDataSet("meeting_id,item_no,seq_no,progress,emp_no,emp_name", where);
-            // The grid's working table holds only the chosen agenda item's rows, and later edits
-            // and saves act on this table.
+            // The chosen agenda item's rows are read first; the meeting's rows below replace them.
             dtMeetingprogress = dt1.Copy();
             if (dtMeetingprogress.Rows.Count > 0 )
             {                
@@ -403,13 +402,10 @@ namespace Meeting.ZX
             DataTable dt2;
             dt2 = new DataTable();
             dt2 = new eTable("hs", "meetingprogress").GetDataSet("meeting_id,item_no,seq_no,progress,emp_no,emp_name", where1);
-            // When the meeting has any rows, the grid is bound again to all of the meeting's rows,
-            // so the display can show more rows than dtMeetingprogress holds. This means row
-            // indexes from clicks may not line up with the working table.
-            if (dt2.Rows.Count > 0)
-            {
-                BindGridView(dt2);
-            }
+            // The working table and the grid both hold all of the meeting's rows, so row clicks,
+            // edits and saves act on the rows shown.
+            dtMeetingprogress = dt2.Copy();
+            BindGridView(dtMeetingprogress);
         }
         #endregion
 
