@@ -100,5 +100,12 @@ namespace net2Ctrls
 {
     public class ImgBtn : System.Web.UI.WebControls.ImageButton
     {
+        // A disabled toolbar button is rendered disabled, so the browser does not click it.
+        protected override void AddAttributesToRender(System.Web.UI.HtmlTextWriter writer)
+        {
+            if (!IsEnabled)
+                writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Disabled, "disabled");
+            base.AddAttributesToRender(writer);
+        }
     }
 }
