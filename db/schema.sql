@@ -132,7 +132,9 @@ CREATE TABLE IF NOT EXISTS hj.flow_attach (
     files_size     varchar(20),
     emp_upload     varchar(20),
     date_upload    datetime,
-    state_no       varchar(10)
+    state_no       varchar(10),
+    -- flwattach's confirm inserts the sheet's saved rows again and relies on the key to refuse them
+    PRIMARY KEY (flow_no, dept_no, sheet_no, item_no)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- flow sheet masters
