@@ -38,7 +38,7 @@ public class ArrangementTests
         Assert.Contains("googleComplete('', 'TBmeet_idm,TBmeet_name'", WebUtility.HtmlDecode(w.Html));
         Assert.Equal(name, w.Fields["TBmeet_name"]);
         Assert.Equal("二号会议室", w.Fields["TBplace"]);
-        Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, Grid(w));
+        Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, w.Grid());
         string day = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
         w.Set("TBdate_meeting", day).Set("TBtime_meeting", "09:00").Set("TBdate_end", "10:30").Set("TBemp_entry", "10001").Click("IBSave");
         Assert.Contains("alert('保存成功!')", w.Html);
@@ -76,7 +76,7 @@ public class ArrangementTests
         Assert.Contains(">" + name + "</a>", w.Html);
         Assert.Contains("张三 来宾甲", w.Html);
         Assert.Contains("ShowIframe('会议安排','Emeeting.aspx?a=公司'", WebUtility.HtmlDecode(w.Html));
-        string xml = Path.Combine(SiteFolder(), "App_Data", "Report", "XING" + DateTime.Now.Month + ".xml");
+        string xml = Path.Combine(Site.Root, "App_Data", "Report", "XING" + DateTime.Now.Month + ".xml");
         Assert.True(File.GetLastWriteTime(xml) >= start, xml);
 
         w.PostBack("IBdel", id);
@@ -110,13 +110,5 @@ public class ArrangementTests
         var pop = new WebForm().Get(new Uri(w.Url, "ZX/Emeeting.aspx?").ToString());
         Assert.Equal(HttpStatusCode.OK, pop.Status);
         Assert.True(pop.Fields.ContainsKey("TBmeet_idm"));
-    }
-
-    static string SiteFolder()
-    {
-        for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
-            if (Directory.Exists(Path.Combine(d.FullName, "src", "App_Data")))
-                return Path.Combine(d.FullName, "src");
-        throw new DirectoryNotFoundException("src/App_Data");
     }
 }

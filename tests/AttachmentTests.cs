@@ -9,15 +9,8 @@ using Xunit;
 
 public class AttachmentTests
 {
-    static readonly string Attach = Path.Combine(Repo(), "src", "App_Data", "SheetAttach");
+    static readonly string Attach = Path.Combine(Site.Root, "App_Data", "SheetAttach");
     static readonly string Stamp = DateTime.Now.ToString("MMddHHmmssfff");
-
-    static string Repo()
-    {
-        var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-        while (!File.Exists(Path.Combine(d.FullName, "src", "web.config"))) d = d.Parent;
-        return d.FullName;
-    }
 
     static string Fetch(string url) => new HttpClient().GetStringAsync(url).Result;
 
@@ -121,7 +114,7 @@ public class AttachmentTests
     [Fact]
     public void Previews_ShowsTitleContentAttachmentsChainAndNotes()
     {
-        File.WriteAllText(Path.Combine(Repo(), "src", "App_Data", "Htm", "Q12112084555.htm"), "<p>申请购买投影仪 " + Stamp + "</p>");
+        File.WriteAllText(Path.Combine(Site.Root, "App_Data", "Htm", "Q12112084555.htm"), "<p>申请购买投影仪 " + Stamp + "</p>");
         string file = "0845559" + Stamp + "-型号.txt";
         Directory.CreateDirectory(Path.Combine(Attach, "Q1", "2112"));
         File.WriteAllText(Path.Combine(Attach, "Q1", "2112", file), "型号表");

@@ -71,9 +71,3 @@ public class HandlerTests
         Assert.DoesNotContain("您還沒有登錄！", greeted);
     }
 }
-
-public static class Site
-{
-    // the web root, src/ beside tests/
-    public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src"));
-}

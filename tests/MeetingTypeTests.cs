@@ -9,15 +9,6 @@ public class MeetingTypeTests
 {
     internal static string Uid() => (DateTime.Now.Ticks % 100000000).ToString("00000000");
 
-    // the attendee grid's rows as "类别|编号|姓名|部门"
-    internal static string[] Grid(WebForm w)
-    {
-        var t = Regex.Match(w.Html, "<table[^>]*id=\"GVdetail\".*?</table>", RegexOptions.Singleline).Value;
-        return Regex.Matches(t, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().Skip(1)
-            .Select(r => string.Join("|", Regex.Matches(r.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
-                .Cast<Match>().Select(c => WebUtility.HtmlDecode(c.Groups[1].Value).Trim()))).ToArray();
-    }
-
     internal static string Tag(WebForm w, string id) => Regex.Match(w.Html, "<input[^>]*id=\"" + id + "\"[^>]*>").Value;
 
     // a saved type with attendees, written straight to the tables (setup for the pages that read one)
@@ -52,14 +43,14 @@ public class MeetingTypeTests
         string id = w.Fields["TBmeet_id"];
         Assert.Matches("^[0-9]{6}$", id);
         AddGuest(w, "客人甲", "外单位");
-        Assert.Equal(new[] { "内部|10001|张三|行政部" }, Grid(w).Take(1));
-        Assert.StartsWith("来宾|", Grid(w)[1]);
+        Assert.Equal(new[] { "内部|10001|张三|行政部" }, w.Grid().Take(1));
+        Assert.StartsWith("来宾|", w.Grid()[1]);
 
         w.PostBack("GridViewRow", "GVR0");                 // select the staff row, then edit it
         Assert.Equal("10001", w.Fields["TBemp_no"]);
         Assert.DoesNotContain("aspNetDisabled", Tag(w, "IBedit"));
         w.Set("TBdept_name", "信息部").Click("IBedit");
-        Assert.Equal("内部|10001|张三|信息部", Grid(w)[0]);
+        Assert.Equal("内部|10001|张三|信息部", w.Grid()[0]);
 
         w.Click("IBSave");
         Assert.Contains("alert('保存成功!')", w.Html);
@@ -85,12 +76,12 @@ public class MeetingTypeTests
         Assert.Equal("二号会议室", w.Fields["TBplace"]);
         Assert.Equal(DateTime.Today.ToString("yyyy/M/d"), w.Fields["TBdate_apply"]);
         Assert.NotEqual(old, w.Fields["TBmeet_id"]);
-        Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, Grid(w));
+        Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, w.Grid());
 
         w.Click("IBRest");
         Assert.Equal("", w.Fields["TBmeet_name"]);
         Assert.Equal("", w.Fields["TBplace"]);
-        Assert.Empty(Grid(w));
+        Assert.Empty(w.Grid());
     }
 
     [Fact]
@@ -104,7 +95,7 @@ public class MeetingTypeTests
         Assert.DoesNotContain("readonly", Tag(w, "TBemp_name"));
         Assert.DoesNotContain("readonly", Tag(w, "TBdept_name"));
         w.Set("TBemp_name", "来宾乙").Set("TBdept_name", "外单位").Click("IBadd");
-        Assert.Equal("来宾|" + no + "|来宾乙|外单位", Grid(w)[0]);
+        Assert.Equal("来宾|" + no + "|来宾乙|外单位", w.Grid()[0]);
     }
 
     [Fact]
@@ -129,7 +120,7 @@ public class MeetingTypeTests
         string id = w.Fields["TBmeet_id"];
         w.PostBack("GridViewRow", "DEL0");                 // right-click on 张三's type cell
         w.PostBack("GridViewRow", "GVR1").Click("IBdel");  // select 王五, toolbar 删除
-        Assert.Equal(new[] { "内部|10002|李四|行政部" }, Grid(w));
+        Assert.Equal(new[] { "内部|10002|李四|行政部" }, w.Grid());
         w.Click("IBSave");
         Assert.Contains("保存成功", w.Html);
         var e = Db.Rows($"select emp_no from hs.meetemp where meet_id='{id}'");
@@ -143,7 +134,7 @@ public class MeetingTypeTests
         string id = SeedType(name);
         var w = new WebForm().Get("/ZX/Emeetdel.aspx?a=" + id);
         Assert.Equal(name, w.Fields["TBmeet_name"]);
-        Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, Grid(w));
+        Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, w.Grid());
         w.PostBack("GridViewRow", "DEL1");
         AddStaff(w, "10004", "赵六", "生产部");
         w.Click("IBSave");

@@ -11,8 +11,7 @@ using Xunit;
 
 public class MinutesTests
 {
-    internal static readonly string Src = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src"));
-    static readonly string MailDir = Path.Combine(Src, "App_Data", "Mail");
+    static readonly string MailDir = Path.Combine(Site.Root, "App_Data", "Mail");
 
     // a 6-character id (the progress handler takes the first 6 characters of its id as meeting_id)
     internal static string NewId() => "Z" + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
@@ -33,18 +32,9 @@ public class MinutesTests
     internal static void Item(string id, int no, string content, string emp = "10001", string name = "张三", string dept = "0101", string deptName = "行政部", string hasten = "1") =>
         Db.Exec($"insert into hs.meetinglog values ('{id}', {no}, '{content}', '{emp}', '{name}', '{dept}', '{deptName}', '{hasten}')");
 
-    // the text of each data row of a grid, cells joined by '|'
-    internal static string[] Grid(WebForm w, string id = "GVdetail")
-    {
-        var table = Regex.Match(w.Html, "<table[^>]*id=\"" + id + "\".*?</table>", RegexOptions.Singleline).Value;
-        return Regex.Matches(table, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().Skip(1)
-            .Select(r => string.Join("|", Regex.Matches(r.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Cast<Match>()
-                .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()))).ToArray();
-    }
-
     internal static string[] Col(string sql) => Db.Rows(sql).Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
 
-    internal static string Report(string name) => File.ReadAllText(Path.Combine(Src, "App_Data", "Report", name + ".xml"));
+    internal static string Report(string name) => File.ReadAllText(Path.Combine(Site.Root, "App_Data", "Report", name + ".xml"));
 
     // fills the fields from the suggestion row that starts with `pick`, as a click in googleComplete's list does
     internal static void Suggest(WebForm w, string query, string fields, string typed, string pick)
@@ -159,12 +149,12 @@ public class MinutesTests
         w.Click("IBadd");
         Assert.Contains("交办事项不能为空！\\n", Alerts(w));
         w.Set("TBcontent", "更新制度").Set("TBemp_no_log", "10001").Set("TBemp_name", "张三").Set("TBdept_no", "0101").Set("TBdept_name", "行政部").Click("IBadd");
-        Assert.Equal(new[] { "1|整理会议室|10003|王五|0102|信息部|是", "2|更新制度|10001|张三|0101|行政部|是" }, Grid(w));
+        Assert.Equal(new[] { "1|整理会议室|10003|王五|0102|信息部|是", "2|更新制度|10001|张三|0101|行政部|是" }, w.Grid());
 
         w.PostBack("GridViewRow", "GVR0");
         Assert.Equal("整理会议室", w.Fields["TBcontent"]);
         w.Set("TBcontent", "整理二号会议室").Set("RBLhasten", "0").Click("IBedit");
-        Assert.Equal("1|整理二号会议室|10003|王五|0102|信息部|否", Grid(w)[0]);
+        Assert.Equal("1|整理二号会议室|10003|王五|0102|信息部|否", w.Grid()[0]);
 
         w.Click("IBSave");
         Assert.Contains("保存成功!", Alerts(w));
@@ -180,7 +170,7 @@ public class MinutesTests
         var w = new WebForm().Get("/ZX/Emeetinglog.aspx?a=" + id);
         foreach (var c in new[] { "甲", "乙", "丙" }) w.Set("TBcontent", "事项" + c).Click("IBadd");
         w.PostBack("GridViewRow", "DEL0");
-        Assert.Equal(new[] { "1|事项乙", "2|事项丙" }, Grid(w).Select(r => string.Join("|", r.Split('|').Take(2))).ToArray());
+        Assert.Equal(new[] { "1|事项乙", "2|事项丙" }, w.Grid().Select(r => string.Join("|", r.Split('|').Take(2))).ToArray());
         w.Click("IBSave");
         Assert.Equal(new[] { "1|事项乙", "2|事项丙" }, Col($"select item_no, content from hs.meetinglog where meeting_id='{id}' order by item_no"));
     }
@@ -193,7 +183,7 @@ public class MinutesTests
         Item(id, 2, "原事项二", "10003", "王五", "0102", "信息部", "0");
 
         var w = new WebForm().Get("/ZX/Emeetingdel.aspx?a=" + id);
-        Assert.Equal(new[] { "1|原事项一|10001|张三|0101|行政部|是", "2|原事项二|10003|王五|0102|信息部|否" }, Grid(w));
+        Assert.Equal(new[] { "1|原事项一|10001|张三|0101|行政部|是", "2|原事项二|10003|王五|0102|信息部|否" }, w.Grid());
         w.PostBack("GridViewRow", "GVR1");
         w.Set("TBcontent", "原事项二（已改）").Click("IBedit");
         w.Click("IBSave");
@@ -202,9 +192,9 @@ public class MinutesTests
 
         w = new WebForm().Get("/ZX/Emeetingdel.aspx?a=" + id);
         w.PostBack("GridViewRow", "DEL0");
-        Assert.Single(Grid(w));
+        Assert.Single(w.Grid());
         w.Click("IBSearch");
-        Assert.Equal(2, Grid(w).Length);
+        Assert.Equal(2, w.Grid().Length);
     }
 
     [Fact]
@@ -217,7 +207,7 @@ public class MinutesTests
         Item(last, 2, "上周事项二", "10003", "王五", "0102", "信息部", "0");
 
         var w = new WebForm().Get("/ZX/Emeetingdel.aspx?a=" + id);
-        Assert.Equal(new[] { "1|上周事项一|10001|张三|0101|行政部|是", "2|上周事项二|10003|王五|0102|信息部|否" }, Grid(w));
+        Assert.Equal(new[] { "1|上周事项一|10001|张三|0101|行政部|是", "2|上周事项二|10003|王五|0102|信息部|否" }, w.Grid());
         w.Click("IBSave");
         Assert.Equal(new[] { $"{id}|1|上周事项一", $"{id}|2|上周事项二" }, Col($"select meeting_id, item_no, content from hs.meetinglog where meeting_id='{id}' order by item_no"));
         Assert.Equal(2L, Convert.ToInt64(Db.Scalar($"select count(*) from hs.meetinglog where meeting_id='{last}'")));

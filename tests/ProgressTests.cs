@@ -24,7 +24,7 @@ public class ProgressTests
         Suggest(w, "TBmeeting_id_progress", "TBmeeting_id_progress,TBitem_no,TBmeet_name,TBdept_name,TBcontent", id, id + "|2");
         Assert.Equal("二号事项", w.Fields["TBcontent"]);
         w.Click("IBSearch");
-        var shown = MinutesTests.Grid(w);
+        var shown = w.Grid();
         Assert.Equal(new[] { $"{id}|1|1|一号已启动|10001|张三", $"{id}|2|2|二号已启动|10003|王五", $"{id}|2|3|二号过半|10003|王五" }, shown);
 
         // a row click loads the row shown at that place
@@ -36,7 +36,7 @@ public class ProgressTests
         w.Set("TBprogress", "二号完成").Set("TBemp_no_log", "10004").Set("TBemp_name", "赵六").Click("IBadd");
         w.PostBack("GridViewRow", "DEL2");
         Assert.Equal(new[] { "1|1|一号已启动", "2|2|二号已启动并采购", "2|3|二号完成" },
-            MinutesTests.Grid(w).Select(r => string.Join("|", r.Split('|').Skip(1).Take(3))).ToArray());
+            w.Grid().Select(r => string.Join("|", r.Split('|').Skip(1).Take(3))).ToArray());
 
         w.Click("IBSave");
         Assert.Contains("保存成功!", w.Html);

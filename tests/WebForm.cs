@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -127,6 +128,15 @@ public class WebForm
         return this;
     }
 
+    // the text of each data row of a grid, cells joined by '|'
+    public string[] Grid(string id = "GVdetail")
+    {
+        var table = Regex.Match(Html, "<table[^>]*id=\"" + id + "\".*?</table>", RegexOptions.Singleline).Value;
+        return Regex.Matches(table, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Cast<Match>().Skip(1)
+            .Select(r => string.Join("|", Regex.Matches(r.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Cast<Match>()
+                .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()))).ToArray();
+    }
+
     // attributes of a tag (names lower-cased, values HTML-decoded; a bare attribute maps to itself)
     static Dictionary<string, string> Attrs(string tag)
     {
@@ -141,6 +151,12 @@ public class WebForm
         }
         return d;
     }
+}
+
+public static class Site
+{
+    // the web root, src/ beside tests/
+    public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src"));
 }
 
 // Reads and writes MariaDB to check what a page saved.
