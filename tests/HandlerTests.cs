@@ -27,20 +27,21 @@ public class HandlerTests
     }
 
     [Fact]
-    public void ProgressHandler_UpdatesTheColumnOfIdx()
+    public void ProgressHandler_UpdatesTheColumnOfIdx_OnTheRowOfSeqNoAlone()
     {
         string id = DateTime.Now.ToString("HHmmss");
         Db.Exec($"delete from hs.meetingprogress where meeting_id='{id}'");
-        Db.Exec($"insert into hs.meetingprogress(meeting_id,item_no,seq_no,progress,emp_no,emp_name) values('{id}',1,1,'未开始','10001','张三')");
+        Db.Exec($"insert into hs.meetingprogress(meeting_id,item_no,seq_no,progress,emp_no,emp_name) values('{id}',2,1,'未开始','10001','张三'),('{id}',2,2,'未开始','10001','张三'),('{id}',1,3,'未开始','10001','张三')");
 
         Get($"/Ashx/Emeetingprogress.ashx?id={id}1&val={WebUtility.UrlEncode("已完成")}&idx=6");
         Get($"/Ashx/Emeetingprogress.ashx?id={id}1&val=10002&idx=7");
         Get($"/Ashx/Emeetingprogress.ashx?id={id}1&val={WebUtility.UrlEncode("李四")}&idx=8");
+        Get($"/Ashx/Emeetingprogress.ashx?id={id}3&val={WebUtility.UrlEncode("三完成")}&idx=6");
 
-        var row = Db.Rows($"select progress,emp_no,emp_name from hs.meetingprogress where meeting_id='{id}'").Rows[0];
-        Assert.Equal("已完成", row["progress"]);
-        Assert.Equal("10002", row["emp_no"]);
-        Assert.Equal("李四", row["emp_name"]);
+        var rows = Db.Rows($"select item_no,seq_no,progress,emp_no,emp_name from hs.meetingprogress where meeting_id='{id}' order by seq_no").Rows;
+        Assert.Equal(new object[] { "已完成", "10002", "李四" }, new[] { rows[0]["progress"], rows[0]["emp_no"], rows[0]["emp_name"] });
+        Assert.Equal(new object[] { "未开始", "10001", "张三" }, new[] { rows[1]["progress"], rows[1]["emp_no"], rows[1]["emp_name"] });
+        Assert.Equal("三完成", rows[2]["progress"]);
     }
 
     [Fact]

@@ -58,7 +58,7 @@ public class ProgressTests
         Assert.Contains($"<td>{id}</td><td>1</td><td>1</td><td>总览会</td><td>行政部</td><td>总览事项一</td><td>未开始</td><td>10003</td><td>王五</td>", w.Html);
         Assert.Contains($"<td>{id}</td><td>2</td><td></td><td>总览会</td>", w.Html);
         Assert.Contains(other, w.Html);
-        Assert.Contains("'../Ashx/Emeetingprogress.ashx?id=' + encodeURIComponent(tr.cells[0].textContent + tr.cells[1].textContent)", w.Html);
+        Assert.Contains("'../Ashx/Emeetingprogress.ashx?id=' + encodeURIComponent(tr.cells[0].textContent + tr.cells[2].textContent)", w.Html);
 
         w.Set("TBbegin_date", "2000/1/1").Set("TBend_date", "2000/1/2").Set("TBmeeting_idm", id).Click("IBsearch");
         Assert.Contains("总览事项二", w.Html);

@@ -37,7 +37,6 @@ namespace Meeting.Ashx
                  SortedList hash = new SortedList();
 
             hash.Add("meeting_id", Id.Substring(0,6));
-            hash.Add("item_no",Id.Substring(6));
             hash.Add("seq_no",Id.Substring(6));
             hash.Add(key, Value);
             string s=key+"=@"+key;

@@ -28,7 +28,8 @@
 </form>
 <script type="text/javascript" src="../pubs/meeting.js"></script>
 <script type="text/javascript">
-// Red columns 6, 7, 8 (进度, 责任人, 姓名) are edited in place; each change goes to the handler.
+// Red columns 6, 7, 8 (进度, 责任人, 姓名) are edited in place; each change goes to the handler,
+// keyed by meeting_id + seq_no (the third cell).
 document.getElementById('fakeContainer').onclick = function (e) {
     var td = e.target, tr = td.parentNode, idx = td.cellIndex;
     if (td.tagName != 'TD' || idx < 6 || idx > 8) return;
@@ -39,7 +40,7 @@ document.getElementById('fakeContainer').onclick = function (e) {
         var val = box.value; td.textContent = val;
         if (val == old) return;
         var req = new XMLHttpRequest();
-        req.open('GET', '../Ashx/Emeetingprogress.ashx?id=' + encodeURIComponent(tr.cells[0].textContent + tr.cells[1].textContent)
+        req.open('GET', '../Ashx/Emeetingprogress.ashx?id=' + encodeURIComponent(tr.cells[0].textContent + tr.cells[2].textContent)
             + '&val=' + encodeURIComponent(val) + '&idx=' + idx, true);
         req.send();
     };
