@@ -161,6 +161,8 @@ public class MinutesTests
         Assert.Equal(new[] { $"{id}|1|整理二号会议室|10003|王五|0102|信息部|0", $"{id}|2|更新制度|10001|张三|0101|行政部|1" },
             Col($"select * from hs.meetinglog where meeting_id='{id}' order by item_no"));
         Assert.Contains("整理二号会议室", Report("LOG" + id + "MEETING"));
+        Assert.Equal(new[] { "1|整理二号会议室|10003|王五|0102|信息部|否", "2|更新制度|10001|张三|0101|行政部|是" },
+            new WebForm().Get("/ZX/Emeetinglog.aspx?a=" + id).Grid());
     }
 
     [Fact]

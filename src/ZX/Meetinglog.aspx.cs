@@ -131,6 +131,7 @@ namespace Meeting.ZX
             tbName = "dbo.meetinglog";
             sqlFilter = "meeting_id = '" + TBmeeting_idm.Text.Replace("'", "''") + "'";
             dtMeetinglog = new eTable("hs", tbName).GetDataSet(sqlFields, sqlFilter);
+            BindGridView(dtMeetinglog);
 
             if (dtMeeting != null && dtMeeting.Rows.Count > 0)
                 SetUIValues_meeting(dtMeeting.Rows[0]);
