@@ -133,7 +133,7 @@ CREATE TABLE IF NOT EXISTS hj.flow_attach (
     emp_upload     varchar(20),
     date_upload    datetime,
     state_no       varchar(10),
-    -- flwattach's confirm inserts the sheet's saved rows again and relies on the key to refuse them
+    -- one row per item of a sheet: flwattach numbers, deletes and confirms attachments by it
     PRIMARY KEY (flow_no, dept_no, sheet_no, item_no)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 

@@ -48,11 +48,12 @@ public class AttachmentTests
     }
 
     [Fact]
-    public void Eattach_UploadStoresEmpNamedFileAndListsLink()
+    public void Eattach_UploadStoresEmpNamedFileAndListsLink_SameNameReplaces()
     {
         string id = AddMeeting("ME" + Stamp, 1);
         var w = new WebForm().Get($"/Tools/Eattach.aspx?a={id}&b=10002");
         Assert.Contains(id, w.Html);
+        new WebForm().Get($"/Tools/Eattach.aspx?a={id}&b=10001");   // another attendee's page, opened meanwhile
 
         w.File("fileUp", "纪要" + Stamp + ".TXT", System.Text.Encoding.UTF8.GetBytes("会议纪要内容")).Click("IBupload");
         Assert.Contains("alert('上传成功！')", w.Html);
@@ -61,6 +62,11 @@ public class AttachmentTests
         var link = Regex.Match(w.Html, "<a href='([^']+)'>纪要" + Stamp + ".txt</a>").Groups[1].Value;
         Assert.EndsWith($"/SheetAttach/Meeting/{id}/{name}", link);
         Assert.Equal("会议纪要内容", Fetch(link));
+
+        w.File("fileUp", "纪要" + Stamp + ".txt", System.Text.Encoding.UTF8.GetBytes("第二稿")).Click("IBupload");
+        Assert.Contains("alert('上传成功！')", w.Html);
+        Assert.Equal("第二稿", Fetch(link));
+        Assert.Single(Directory.GetFiles(Path.Combine(Attach, "Meeting", id)));
     }
 
     // rows of the seeded sheet Q1-2112-084555
@@ -75,9 +81,12 @@ public class AttachmentTests
         foreach (System.Data.DataRow r in Db.Rows($"select files_name from hj.flow_attach where {Sheet}").Rows)
             File.Delete(Path.Combine(Attach, "Q1", "2112", r[0].ToString()));
         Db.Exec($"delete from hj.flow_attach where {Sheet}");
-
-        var w = new WebForm().Get($"/Tools/flwattach.aspx?a={Param()}&b=2");
-        Assert.Contains("此单最多附件数为 3 个，单个附件不超过 4M。", w.Html);
+        // the flow type's limits, not the page's count b nor a fixed 4M
+        Db.Exec("update hj.flow_type set attach_seq=2, attach_size=1 where flow_no='Q1'");
+        WebForm w;
+        try { w = new WebForm().Get($"/Tools/flwattach.aspx?a={Param()}&b=5"); }
+        finally { Db.Exec("update hj.flow_type set attach_seq=3, attach_size=4 where flow_no='Q1'"); }
+        Assert.Contains("此单最多附件数为 2 个，单个附件不超过 1M。", w.Html);
         Assert.Contains("id=\"content\" style=\"display:none;\"", w.Html);
 
         string a = "报价" + Stamp + ".txt", b = "清单" + Stamp + ".txt";
@@ -95,8 +104,8 @@ public class AttachmentTests
         Assert.DoesNotContain(a, w.Html);
         Assert.False(File.Exists(Path.Combine(temp, "0845551-" + a)));
 
-        w.File("fileUp", "big.txt", new byte[4 * 1024 * 1024 + 1]).Click("HiddenBtn");
-        Assert.Contains("alert('文件大小超过了4M,请重新选择！')", w.Html);
+        w.File("fileUp", "big.txt", new byte[1024 * 1024 + 1]).Click("HiddenBtn");
+        Assert.Contains("alert('文件大小超过了1M,请重新选择！')", w.Html);
         Assert.DoesNotContain("big.txt", w.Html);
 
         w.Click("IBupload");
@@ -152,7 +161,7 @@ public class AttachmentTests
         string sheet = Stamp.Substring(7), key = $"'Q1', '2112', '{sheet}'";
         Db.Exec($"delete from hj.fw2m where flow_no='Q1' and dept_no='2112' and sheet_no='{sheet}'; insert into hj.fw2m (flow_no, dept_no, sheet_no) values ({key})");
         Db.Exec($"delete from hj.flow where flow_no='Q1' and dept_no='2112' and sheet_no='{sheet}'");
-        if (steps) Db.Exec($"insert into hj.flow (flow_no, dept_no, sheet_no, run_seq, emp_no, state_no) values ({key}, 1, '02705', '1'), ({key}, 2, '10002', '0')");
+        if (steps) Db.Exec($"insert into hj.flow (flow_no, dept_no, sheet_no, run_seq, emp_no, state_no) values ({key}, 1, '02705', '1'), ({key}, 2, '10002', '0'), ({key}, 3, '10005', '0')");
         var h = new WebForm().Get("/Preview/Previews.aspx?a=" + Sysmis.Common.Utility.Encrypt.EncryptURL("Q12112" + sheet)).Html;
         Assert.Contains("Q1-2112-" + sheet, h);
         Assert.Contains("<div id=\"d121title\">签呈</div>", h);
@@ -160,12 +169,13 @@ public class AttachmentTests
     }
 
     [Fact]
-    public void Previews_SheetWithoutAttachmentsHidesAttachmentBlock()
+    public void Previews_SheetWithoutAttachmentsHidesAttachmentBlock_StepOfNoManagerNamed()
     {
         var h = PreviewOwnSheet(true);
         Assert.DoesNotContain("id=\"d13attach\"", h);
         Assert.DoesNotContain("TDattach", h);
         Assert.Contains("color: gray; padding-top: 2px; padding-right: 2px; padding-left: 2px;'>李四</a>", h);   // waiting step
+        Assert.Contains("color: gray; padding-top: 2px; padding-right: 2px; padding-left: 2px;'>孙七</a>", h);   // no manager: name from a01
     }
 
     [Fact]

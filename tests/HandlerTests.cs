@@ -10,7 +10,7 @@ public class HandlerTests
     static string Get(string url) => new WebForm().Get(url).Html;
 
     [Fact]
-    public void Suggestions_ListSeededStaffForTypedPrefix_StaticListsAndUnknownClass()
+    public void Suggestions_ListSeededStaffForTypedPrefix_MeetingsWithoutMinutes_StaticListsAndUnknownClass()
     {
         string staff = Get("/Query/myGoogle.ashx?idGoogle=g_TBemp_no&TBemp_no=zs");
         Assert.Contains("<th>员工编号</th>", staff);
@@ -20,6 +20,12 @@ public class HandlerTests
         string grade = Get("/Query/myGoogle.ashx?idGoogle=g_TBgrade_meet&TBgrade_meet=");
         Assert.Contains("<td>公司</td>", grade);
         Assert.Contains("<td>部门</td>", grade);
+
+        // meeting numbers: the meetings whose minutes are still to be written
+        string open = MinutesTests.Meeting(MinutesTests.NewId(), "待记录会", 1), done = MinutesTests.Meeting(MinutesTests.NewId(), "已记录会", -1);
+        MinutesTests.Item(done, 1, "已有记录");
+        Assert.Contains("<td>" + open + "</td>", Get("/Query/myGoogle.ashx?idGoogle=g_TBmeeting_id&TBmeeting_id=" + open));
+        Assert.DoesNotContain("<td>", Get("/Query/myGoogle.ashx?idGoogle=g_TBmeeting_id&TBmeeting_id=" + done));
 
         string none = Get("/Query/myGoogle.ashx?idGoogle=g_NoSuchClass");
         Assert.DoesNotContain("<td>", none);

@@ -19,7 +19,7 @@ namespace Meeting.Preview
             rootdir += id.Substring(0, 2) + @"\" + id.Substring(2, 4) + @"\";
             string filePath = rootdir + id + ".pdf";
             FileInfo fileInfo = new FileInfo(filePath);
-            if (fileInfo.Exists == true)
+            if (fileInfo.Exists == true && fileInfo.FullName.StartsWith(Path.GetFullPath(iPath.GetiPath("pathPDF")), StringComparison.OrdinalIgnoreCase))
             {
                 context.Response.Clear();
                 string fileExtension = filePath.Substring(filePath.LastIndexOf(".")).Trim().ToLower();

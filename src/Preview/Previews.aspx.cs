@@ -114,7 +114,7 @@ namespace Meeting.Preview
                 {
                     eTable etHj = new eTable("hj", "fwmanager");
                     DataTable dtEmp = etHj.GetDataSet(@"emp_no='" + SqlText(dt.Rows[i]["emp_no"].ToString()) + @"'");
-                    dt.Rows[i]["emp_name"] = dtEmp.Rows[0]["emp_name"].ToString();
+                    dt.Rows[i]["emp_name"] = dtEmp.Rows.Count > 0 ? dtEmp.Rows[0]["emp_name"].ToString() : A01.GetEmp_Name(dt.Rows[i]["emp_no"].ToString());
                 }
             }
             if (dt.Rows.Count > 0)
@@ -145,7 +145,7 @@ namespace Meeting.Preview
                 {
                     eTable etHj = new eTable("hj", "fwmanager");
                     DataTable dtEmp = etHj.GetDataSet(@"emp_no='" + SqlText(dt.Rows[i]["emp_no"].ToString()) + @"'");
-                    dt.Rows[i]["emp_name"] = dtEmp.Rows[0]["emp_name"].ToString();
+                    dt.Rows[i]["emp_name"] = dtEmp.Rows.Count > 0 ? dtEmp.Rows[0]["emp_name"].ToString() : A01.GetEmp_Name(dt.Rows[i]["emp_no"].ToString());
                 }
             }
 

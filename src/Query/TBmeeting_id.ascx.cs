@@ -10,7 +10,7 @@ namespace Meeting.Query
     {
         public string GetDataInfo(Hashtable ht)
         {
-            string strRstItems = "meeting_id like '" + ht["TBmeeting_id"].ToString().Trim().Replace("'", "''") + "%' and meeting_id not in(select meeting_id from dbo.meeting)";
+            string strRstItems = "meeting_id like '" + ht["TBmeeting_id"].ToString().Trim().Replace("'", "''") + "%' and meeting_id not in(select meeting_id from dbo.meetinglog)";
             
             DataTable dt = new DataTable();
             dt=((DBTable)new eTable("hs", "meeting")).GetDataSet("meeting_id",strRstItems);

@@ -13,7 +13,7 @@ namespace Meeting.Tools
         private string files_path;
         private string param;
         private string meeting_id;
-        private static string emp_no;
+        private string emp_no { get { return (string)ViewState["emp_no"]; } set { ViewState["emp_no"] = value; } }
         private string rootDir = Sysmis.Common.Utility.iPath.GetiPath("pathAttach") + "Meeting\\";
         private string tempDir = Sysmis.Common.Utility.iPath.GetiPath("pathAttach") + "TEMP\\";
         protected HtmlHead Head1;
@@ -110,6 +110,10 @@ namespace Meeting.Tools
                         Directory.CreateDirectory(files_path);
                     }
                     string target = files_path + fileName;
+                    if (File.Exists(target))
+                    {
+                        File.Delete(target);
+                    }
                     File.Move(tempFile, target);
                     Pages.Show(this.Page, "上传成功！");
                     this.Getimg();

@@ -99,6 +99,9 @@ namespace Meeting.Tools
 
         protected void HiddenBtn_Click(object sender, EventArgs e)
         {
+            //按流程设定的附件数和文件大小检查
+            filecount = Convert.ToInt32(dtFwtype.Rows[0]["attach_seq"]);
+            fileSize = Convert.ToInt32(dtFwtype.Rows[0]["attach_size"]) * 1024 * 1024;
             DataView dvfile = new DataView(dtFile, "emp_upload='" + emp + "'", string.Empty, DataViewRowState.CurrentRows);
 
             int curcount = dvfile.Count;
@@ -266,7 +269,7 @@ namespace Meeting.Tools
 
             if (filesize > fileSize)
             {
-                res = "文件大小超过了4M,请重新选择！";
+                res = "文件大小超过了" + fileSize / 1024 / 1024 + "M,请重新选择！";
             }
 
             return res;
@@ -276,7 +279,7 @@ namespace Meeting.Tools
         protected void IBupload_Click(object sender, ImageClickEventArgs e)
         {
             DataView dv = dtFile.DefaultView;
-            dv.RowFilter = "emp_upload='" + emp + "'";
+            dv.RowFilter = "emp_upload='" + emp + "' and state_no='1'";
             if (dv.Count > 0)
             {
                 for (int i = 0; i < dv.Count; i++)

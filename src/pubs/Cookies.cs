@@ -29,7 +29,7 @@ namespace Meeting.pubs
         {
             if (System.Web.HttpContext.Current.Request.Cookies != null)
             {
-                if (System.Web.HttpContext.Current.Request.Cookies[CookiesName] != null)
+                if (System.Web.HttpContext.Current.Request.Cookies[CookiesName] != null && System.Web.HttpContext.Current.Request.Cookies[CookiesName][CookieName] != null)
                 {
                     return Sysmis.Common.Utility.Encrypt.DecryptCookies(System.Web.HttpContext.Current.Request.Cookies[CookiesName][CookieName].ToString());
                 }
@@ -92,6 +92,7 @@ namespace Meeting.pubs
             System.Web.HttpCookie cookie = System.Web.HttpContext.Current.Request.Cookies[CookiesName];
             if (cookie != null)
             {
+                delCookie(CookiesName);
                 System.Web.HttpContext.Current.Request.Cookies.Remove(CookiesName);
             }
         }

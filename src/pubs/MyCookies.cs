@@ -1,4 +1,5 @@
 using Sysmis.Common.Utility;
+using System.Configuration;
 
 namespace Meeting.pubs
 {
@@ -13,7 +14,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getLoginID()
         {
-           return string.IsNullOrEmpty(Cookies.GetCookie("login_id"))? "test" : Cookies.GetCookie("login_id");
+           return string.IsNullOrEmpty(Cookies.GetCookie("login_id"))? ConfigurationManager.AppSettings["test_login_id"] : Cookies.GetCookie("login_id");
         }
         /// <summary>
         /// 员工工号
@@ -21,7 +22,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getEmp_no()
         {
-            return string.IsNullOrEmpty(Cookies.GetCookie("emp_no"))? "12345" : Cookies.GetCookie("emp_no");
+            return string.IsNullOrEmpty(Cookies.GetCookie("emp_no"))? ConfigurationManager.AppSettings["test_emp_no"] : Cookies.GetCookie("emp_no");
         }
         /// <summary>
         /// 用户名
@@ -29,7 +30,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getEmp_name()
         {
-            return string.IsNullOrEmpty(Cookies.GetCookie("emp_name"))? "测试人" : Cookies.GetCookie("emp_name");
+            return string.IsNullOrEmpty(Cookies.GetCookie("emp_name"))? ConfigurationManager.AppSettings["test_emp_name"] : Cookies.GetCookie("emp_name");
         }
         /// <summary>
         /// 部门编号
@@ -37,7 +38,7 @@ namespace Meeting.pubs
         /// <returns></returns>
         public static string getDept_no()
         {
-            return string.IsNullOrEmpty(Cookies.GetCookie("dept_no"))? "0000" : Cookies.GetCookie("dept_no");
+            return string.IsNullOrEmpty(Cookies.GetCookie("dept_no"))? ConfigurationManager.AppSettings["test_dept_no"] : Cookies.GetCookie("dept_no");
         }
     }
 }
