@@ -67,13 +67,13 @@ public class ArrangementTests
     }
 
     [Fact]
-    public void Emeetingarrange_ListsMeetings_Deletes_WritesCalendarXml()
+    public void Emeetingarrange_ListsMeetingsTextEncoded_Deletes_WritesCalendarXml()
     {
         DateTime start = DateTime.Now.AddSeconds(-2);
-        string name = "看板测试" + Uid();
+        string name = "看板&测试" + Uid(), shown = name.Replace("&", "&amp;");
         string id = SeedMeeting(SeedType(name), name, DateTime.Today.AddDays(1).AddHours(10));
         var w = new WebForm().Get("/ZX/Emeetingarrange.aspx");
-        Assert.Contains(">" + name + "</a>", w.Html);
+        Assert.Contains(">" + shown + "</a>", w.Html);
         Assert.Contains("张三 来宾甲", w.Html);
         Assert.Contains("ShowIframe('会议安排','Emeeting.aspx?a=公司'", WebUtility.HtmlDecode(w.Html));
         string xml = Path.Combine(Site.Root, "App_Data", "Report", "XING" + DateTime.Now.Month + ".xml");
@@ -81,19 +81,21 @@ public class ArrangementTests
 
         w.PostBack("IBdel", id);
         Assert.Contains("删除成功", w.Html);
-        Assert.DoesNotContain(name, w.Html);
+        Assert.DoesNotContain(shown, w.Html);
         Assert.Equal(0L, Count($"select count(*) from hs.meeting where meeting_id='{id}'"));
         Assert.Equal(0L, Count($"select count(*) from hs.meetingemp where meeting_id='{id}'"));
     }
 
     [Fact]
-    public void Eqmeeting_ShowsMeetingWithAttendees()
+    public void Eqmeeting_ShowsMeetingWithAttendees_TextEncoded()
     {
-        string name = "会议查看" + Uid();
-        string id = SeedMeeting(SeedType(name), name, DateTime.Today.AddDays(2).AddHours(14));
+        string name = "会议&查看" + Uid(), type = SeedType(name);
+        Db.Exec($"update hs.meetemp set dept_name='外&单位' where meet_id='{type}' and emp_no='90001'");
+        string id = SeedMeeting(type, name, DateTime.Today.AddDays(2).AddHours(14));
         var w = new WebForm().Get("/ZX/Eqmeeting.aspx?a=" + id);
         Assert.Equal(HttpStatusCode.OK, w.Status);
-        Assert.Contains(name, w.Html);
+        Assert.Contains(name.Replace("&", "&amp;"), w.Html);
+        Assert.Contains("<td >外&amp;单位</td>", w.Html);
         Assert.Contains(DateTime.Today.AddDays(2).AddHours(14).ToString(), w.Html);
         Assert.Contains("<td width ='90px'>王五</td>", w.Html);
         Assert.Contains("<td>张三</td>", w.Html);

@@ -17,28 +17,30 @@ public class AttachmentTests
     // a meeting `days` from today with attendees 10001 张三 and 10002 李四
     static string AddMeeting(string id, int days)
     {
-        Db.Exec($"insert into hs.meeting (meeting_id, meet_id, meet_name, presider, grade, date_meeting) values ('{id}', 'T1', '资料会{id}', '李四', '公司', '{DateTime.Today.AddDays(days):yyyy-MM-dd} 10:00')");
+        Db.Exec($"insert into hs.meeting (meeting_id, meet_id, meet_name, presider, grade, date_meeting) values ('{id}', 'T1', '资料&会{id}', '李四', '公司', '{DateTime.Today.AddDays(days):yyyy-MM-dd} 10:00')");
         Db.Exec($"insert into hs.meetingemp (meeting_id, emp_type, emp_no, emp_name, dept_name) values ('{id}', '1', '10001', '张三', '行政部'), ('{id}', '1', '10002', '李四', '行政部')");
         return id;
     }
 
     [Fact]
-    public void MeetingFiles_WeekMeetingShowsAttendeesFilesAndUploadLinks()
+    public void MeetingFiles_WeekMeetingShowsAttendeesFilesAndUploadLinks_TextEncoded()
     {
         string id = AddMeeting("MF" + Stamp, 3), later = AddMeeting("ML" + Stamp, 9);
         string dir = Path.Combine(Attach, "Meeting", id);
         Directory.CreateDirectory(dir);
         File.WriteAllText(Path.Combine(dir, "10001-议程.txt"), "议程" + Stamp);
+        Db.Exec($"update hs.meetingemp set emp_name='李&四' where meeting_id='{id}' and emp_no='10002'");
 
         var w = new WebForm().Get("/ZX/Emeetingfiles.aspx");
         Assert.Contains($"__doPostBack('show','{id}')", w.Html);
-        Assert.Contains("资料会" + id, w.Html);
+        Assert.Contains("资料&amp;会" + id, w.Html);
         Assert.DoesNotContain(later, w.Html);   // not within the next seven days
 
         w.PostBack("show", id);
         var div2 = Regex.Match(w.Html, "<div id=\"div2\".*?</table>", RegexOptions.Singleline).Value;
+        Assert.StartsWith("<div id=\"div2\" style=\"display:block;\">", div2);
         Assert.Contains("张三", div2);
-        Assert.Contains("李四", div2);
+        Assert.Contains("<td>李&amp;四</td>", div2);
         var link = Regex.Match(div2, "<a href='([^']+)'>浏览</a>").Groups[1].Value;
         Assert.EndsWith($"/SheetAttach/Meeting/{id}/10001-议程.txt", link);
         Assert.Equal("议程" + Stamp, Fetch(link));

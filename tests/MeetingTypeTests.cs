@@ -144,13 +144,15 @@ public class MeetingTypeTests
     }
 
     [Fact]
-    public void Eqmeets_ShowsTypeWithAttendees()
+    public void Eqmeets_ShowsTypeWithAttendees_TextEncoded()
     {
-        string name = "查看测试" + Uid();
+        string name = "查看&测试" + Uid();
         string id = SeedType(name);
+        Db.Exec($"update hs.meetemp set dept_name='外&单位' where meet_id='{id}' and emp_no='90001'");
         var w = new WebForm().Get("/ZX/Eqmeets.aspx?a=" + id);
         Assert.Equal(HttpStatusCode.OK, w.Status);
-        Assert.Contains(name, w.Html);
+        Assert.Contains(name.Replace("&", "&amp;"), w.Html);
+        Assert.Contains("<td >外&amp;单位</td>", w.Html);
         Assert.Contains("二号会议室", w.Html);
         Assert.Contains("<td>张三</td>", w.Html);
         Assert.Contains("<td>来宾甲</td>", w.Html);

@@ -113,21 +113,21 @@ using Sysmis.Data;
 
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sb.Append("<tr><td class='STYLE11'width='70'>" + dt.Rows[i]["meeting_id"] + "</td>" +
+                sb.Append("<tr><td class='STYLE11'width='70'>" + HttpUtility.HtmlEncode(dt.Rows[i]["meeting_id"].ToString()) + "</td>" +
 
-                   "<td class='STYLE11'  align='left'><a href=''onclick=\"ShowIframe('会议安排','../ZX/Eqmeeting.aspx?a=" + dt.Rows[i]["meeting_id"] + "',500,300);return false; \">" + dt.Rows[i]["meet_name"] + "</a></td>" +
+                   "<td class='STYLE11'  align='left'><a href=''onclick=\"ShowIframe('会议安排','../ZX/Eqmeeting.aspx?a=" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dt.Rows[i]["meeting_id"].ToString())) + "',500,300);return false; \">" + HttpUtility.HtmlEncode(dt.Rows[i]["meet_name"].ToString()) + "</a></td>" +
 
-                   "<td class='STYLE11'  align='center'>" + dt.Rows[i]["place"] + "</td>" +
+                   "<td class='STYLE11'  align='center'>" + HttpUtility.HtmlEncode(dt.Rows[i]["place"].ToString()) + "</td>" +
 
-                   "<td class='STYLE11'>" + dt.Rows[i]["presider"] + "</td>" +
+                   "<td class='STYLE11'>" + HttpUtility.HtmlEncode(dt.Rows[i]["presider"].ToString()) + "</td>" +
 
-                   "<td class='STYLE11'width='80' align='center'>" + dt.Rows[i]["hold"] + "</td>" +
+                   "<td class='STYLE11'width='80' align='center'>" + HttpUtility.HtmlEncode(dt.Rows[i]["hold"].ToString()) + "</td>" +
 
-                    "<td class='STYLE11' align='center'>" + Emeetingarrange.aa(dt.Rows[i]["meeting_id"].ToString()) + "</td>" +
+                    "<td class='STYLE11' align='center'>" + HttpUtility.HtmlEncode(Emeetingarrange.aa(dt.Rows[i]["meeting_id"].ToString())) + "</td>" +
 
-                   "<td class='STYLE11' align='center'>" + dt.Rows[i]["periods"] +
+                   "<td class='STYLE11' align='center'>" + HttpUtility.HtmlEncode(dt.Rows[i]["periods"].ToString()) +
 
-                   "   <a onclick=\"javascript:__doPostBack('IBdel','" + dt.Rows[i]["meeting_id"] + "')\"><span style='color: rgb(255, 0, 0);'>删除</span></a></td></tr>");
+                   "   <a onclick=\"javascript:__doPostBack('IBdel','" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dt.Rows[i]["meeting_id"].ToString())) + "')\"><span style='color: rgb(255, 0, 0);'>删除</span></a></td></tr>");
 
             }
             sb.Append("</table>");
@@ -153,21 +153,21 @@ using Sysmis.Data;
 
             for (int j = 0; j < dt1.Rows.Count; j++)
             {
-                sb1.Append("<tr><td class='STYLE11' width='70'>" + dt1.Rows[j]["meeting_id"] + "</td>" +
+                sb1.Append("<tr><td class='STYLE11' width='70'>" + HttpUtility.HtmlEncode(dt1.Rows[j]["meeting_id"].ToString()) + "</td>" +
 
-                   "<td class='STYLE11' align='left'><a href=''onclick=\"ShowIframe('会议安排','../ZX/Eqmeeting.aspx?a=" + dt1.Rows[j]["meeting_id"] + "',500,300);return false; \">" + dt1.Rows[j]["meet_name"] + "</a></td>" +
+                   "<td class='STYLE11' align='left'><a href=''onclick=\"ShowIframe('会议安排','../ZX/Eqmeeting.aspx?a=" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dt1.Rows[j]["meeting_id"].ToString())) + "',500,300);return false; \">" + HttpUtility.HtmlEncode(dt1.Rows[j]["meet_name"].ToString()) + "</a></td>" +
 
-                   "<td class='STYLE11' align='center'>" + dt1.Rows[j]["place"] + "</td>" +
+                   "<td class='STYLE11' align='center'>" + HttpUtility.HtmlEncode(dt1.Rows[j]["place"].ToString()) + "</td>" +
 
-                   "<td class='STYLE11'>" + dt1.Rows[j]["presider"] + "</td>" +
+                   "<td class='STYLE11'>" + HttpUtility.HtmlEncode(dt1.Rows[j]["presider"].ToString()) + "</td>" +
 
-                   "<td class='STYLE11'width='80' align='center'>" + dt1.Rows[j]["hold"] + "</td>" +
+                   "<td class='STYLE11'width='80' align='center'>" + HttpUtility.HtmlEncode(dt1.Rows[j]["hold"].ToString()) + "</td>" +
 
-                       "<td class='STYLE11' align='center'>" + Emeetingarrange.aa(dt1.Rows[j]["meeting_id"].ToString()) + "</td>" +
+                       "<td class='STYLE11' align='center'>" + HttpUtility.HtmlEncode(Emeetingarrange.aa(dt1.Rows[j]["meeting_id"].ToString())) + "</td>" +
 
-                   "<td class='STYLE11' align='center'>" + dt1.Rows[j]["periods"] +
+                   "<td class='STYLE11' align='center'>" + HttpUtility.HtmlEncode(dt1.Rows[j]["periods"].ToString()) +
 
-                   " <a onclick=\"javascript:__doPostBack('IBdel','" + dt1.Rows[j]["meeting_id"] + "')\"><span style='color: rgb(255, 0, 0);'>\u3000删除</span></a></td></tr>");
+                   " <a onclick=\"javascript:__doPostBack('IBdel','" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dt1.Rows[j]["meeting_id"].ToString())) + "')\"><span style='color: rgb(255, 0, 0);'>\u3000删除</span></a></td></tr>");
             }
             sb1.Append("</table>");
             div1.InnerHtml = sb1.ToString();
@@ -281,12 +281,12 @@ using Sysmis.Data;
                 }
             }
 
-            if (j > 0 & k > 0)
+            if (j > 0)
             {
 
                 InitData();
             }
-            Pages.Show(this.Page, "删除成功!");
+            Pages.Show(this.Page, j > 0 ? "删除成功!" : "删除失败!");
         }
     }
 }

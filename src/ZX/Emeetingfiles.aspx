@@ -21,7 +21,7 @@
         <tbody id="divtext" runat="server"></tbody>
     </table>
     <h3>与会人员资料</h3>
-    <div id="div2" runat="server"></div>
+    <div id="div2" runat="server" style="display:none"></div>
     <asp:HiddenField ID="HDattach" runat="server" />
     <asp:HiddenField ID="HDshuaxin" runat="server" />
     <asp:LinkButton ID="show" runat="server" OnClick="show_Click" />

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Web;
 using System.Web.UI.WebControls;
 using Sysmis.Common.Utility;
 using Sysmis.Data;
@@ -44,7 +45,7 @@ namespace Meeting.ZX
             StringBuilder strSql = new StringBuilder();
             for (int i = 0; i < dts.Rows.Count; i++)
             {
-                strSql.Append("<tr><td class='STYLE11'><a onclick=\"javascript:__doPostBack('show','" + dts.Rows[i]["meeting_id"] + "'); return false;\" >" + dts.Rows[i]["meeting_id"] + "</a></td><td class='STYLE11'><a href=''onclick=\"ShowIframe('会议安排','../ZX/Eqmeeting.aspx?a=" + dts.Rows[i]["meeting_id"] + "',500,300);return false; \">" + dts.Rows[i]["meet_name"] + "</a></td><td class='STYLE11' width='85' align='center'>" + Convert.ToDateTime(dts.Rows[i]["date_meeting"].ToString()).ToShortDateString() + "</td><td class='STYLE11'>" + dts.Rows[i]["presider"] + "</td></tr>");
+                strSql.Append("<tr><td class='STYLE11'><a onclick=\"javascript:__doPostBack('show','" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dts.Rows[i]["meeting_id"].ToString())) + "'); return false;\" >" + HttpUtility.HtmlEncode(dts.Rows[i]["meeting_id"].ToString()) + "</a></td><td class='STYLE11'><a href=''onclick=\"ShowIframe('会议安排','../ZX/Eqmeeting.aspx?a=" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dts.Rows[i]["meeting_id"].ToString())) + "',500,300);return false; \">" + HttpUtility.HtmlEncode(dts.Rows[i]["meet_name"].ToString()) + "</a></td><td class='STYLE11' width='85' align='center'>" + Convert.ToDateTime(dts.Rows[i]["date_meeting"].ToString()).ToShortDateString() + "</td><td class='STYLE11'>" + HttpUtility.HtmlEncode(dts.Rows[i]["presider"].ToString()) + "</td></tr>");
             }
             divtext.InnerHtml = strSql.ToString();
         }
@@ -52,7 +53,7 @@ namespace Meeting.ZX
         {
             string meeting_id = Request.Params[postEventArgumentID].ToString();
             Getmeeting(meeting_id);
-            div2.Attributes.Add("display", "block");
+            div2.Style.Add("display", "block");
         }
         private void Getmeeting(string meeting_id)
         {
@@ -65,7 +66,7 @@ namespace Meeting.ZX
             strSql.Append("<table class ='tablelist' cellpadding ='0'  cellspacing ='0'>");
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                strSql.Append("<tr><td>" + dt.Rows[i]["emp_name"] + "</td><td >" + Getattach(dt.Rows[i]["meeting_id"].ToString(), dt.Rows[i]["emp_no"].ToString()) + "&nbsp</td><td><a href='' id='IBattach' runat='server' onclick=\"ShowIframe('上传','../Tools/Eattach.aspx?a=" + dt.Rows[i]["meeting_id"] + "&b=" + dt.Rows[i]["emp_no"] + "',390,240);return false;\">上传</a></td></tr>");
+                strSql.Append("<tr><td>" + HttpUtility.HtmlEncode(dt.Rows[i]["emp_name"].ToString()) + "</td><td >" + Getattach(dt.Rows[i]["meeting_id"].ToString(), dt.Rows[i]["emp_no"].ToString()) + "&nbsp</td><td><a href='' id='IBattach' runat='server' onclick=\"ShowIframe('上传','../Tools/Eattach.aspx?a=" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dt.Rows[i]["meeting_id"].ToString())) + "&b=" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dt.Rows[i]["emp_no"].ToString())) + "',390,240);return false;\">上传</a></td></tr>");
             }
             strSql.Append("</table>");
             div2.InnerHtml = strSql.ToString();

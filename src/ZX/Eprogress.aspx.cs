@@ -118,7 +118,7 @@ namespace Meeting.ZX
             string param = "000011";
             string p = "Meeting";
             string j = "PROGRESS";
-            string x = "PROGRESS" + this.TBmeeting_idm.Text;       //xmlname
+            string x = "PROGRESS" + HttpUtility.UrlEncode(this.TBmeeting_idm.Text);       //xmlname, URL-encoded
             string t = DateTime.Now.Ticks.ToString();
             string scriptStr = "ip=" + param + "&p=" + p + "&j=" + j + "&x=" + x + "&t=" + t;
             this.IBpdf.Attributes.Add("onclick", "window.open('http://print.example/reports/pub/print.jsp?" + scriptStr + "');return false;");

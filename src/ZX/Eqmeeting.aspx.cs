@@ -44,21 +44,21 @@ namespace Meeting.ZX
             
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sb.Append("<tr>" + "<td class='STYLE14'>会议名称</td>" + "<td colspan='3'>" +dt.Rows[i]["meet_name"] +
+                sb.Append("<tr>" + "<td class='STYLE14'>会议名称</td>" + "<td colspan='3'>" +HttpUtility.HtmlEncode(dt.Rows[i]["meet_name"].ToString()) +
                           "</td>" +
-                          "<td class='STYLE14'>会议周期</td>"+"<td width ='90px'>" + dt.Rows[i]["periods"] + "</td>" + "</tr>");
-                sb.Append("<tr>" + "<td class='STYLE14'>会议主席</td>" + "<td width ='90px'>" + dt.Rows[i]["presider"] +
+                          "<td class='STYLE14'>会议周期</td>"+"<td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["periods"].ToString()) + "</td>" + "</tr>");
+                sb.Append("<tr>" + "<td class='STYLE14'>会议主席</td>" + "<td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["presider"].ToString()) +
                           "</td>" +
-                          "<td class='STYLE14'>会议等级</td>" + "<td width ='90px'>" + dt.Rows[i]["grade"] + "</td>" +
-                          "<td class='STYLE14'>会议地点</td>" + "<td width ='90px'>" + dt.Rows[i]["place"] + "</td>" +
+                          "<td class='STYLE14'>会议等级</td>" + "<td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["grade"].ToString()) + "</td>" +
+                          "<td class='STYLE14'>会议地点</td>" + "<td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["place"].ToString()) + "</td>" +
                           "</tr>");
-                sb.Append("<tr>" + "<td class='STYLE14'>主办部门</td>" + "<td width ='90px'>" + dt.Rows[i]["hold"] +
+                sb.Append("<tr>" + "<td class='STYLE14'>主办部门</td>" + "<td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["hold"].ToString()) +
                     "</td>" +
                     "<td  class='STYLE14'>会议时间</td>" + "<td colspan='3''>" + dt.Rows[i]["date_meeting"] +
                     "——" + dt.Rows[i]["date_end"].ToString() +"</td>"+
                     "</tr>");
-                sb.Append("<tr>" + "<td  class='STYLE14'>会议记录员</td>"+"<td width ='90px'>"+dt.Rows[i]["emp_entry"]+"</td>"+
-                    "<td  class='STYLE14'>备注</td>" + "<td colspan='3'>" + dt.Rows[i]["remark"] + "</td>" + "</tr>");
+                sb.Append("<tr>" + "<td  class='STYLE14'>会议记录员</td>"+"<td width ='90px'>"+HttpUtility.HtmlEncode(dt.Rows[i]["emp_entry"].ToString())+"</td>"+
+                    "<td  class='STYLE14'>备注</td>" + "<td colspan='3'>" + HttpUtility.HtmlEncode(dt.Rows[i]["remark"].ToString()) + "</td>" + "</tr>");
             }
             divtext.InnerHtml = sb.ToString();
             DataTable dtjk = new DataTable();
@@ -70,8 +70,8 @@ namespace Meeting.ZX
 
             for (int i = 0; i < dtjk.Rows.Count; i++)
             {
-                sbjk.Append("<tr>" + "<td>" + dtjk.Rows[i]["emp_name"] + "</td>"+
-                            "<td >" +dtjk.Rows[i]["dept_name"]+"</td>"+
+                sbjk.Append("<tr>" + "<td>" + HttpUtility.HtmlEncode(dtjk.Rows[i]["emp_name"].ToString()) + "</td>"+
+                            "<td >" +HttpUtility.HtmlEncode(dtjk.Rows[i]["dept_name"].ToString())+"</td>"+
                               "</tr>");
             }
             div1.InnerHtml = sbjk.ToString();

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Web;
 using Sysmis.Common.Utility;
 using Sysmis.Data;
 using Sysmis.Factory.BLL;
@@ -30,9 +31,9 @@ namespace Meeting.ZX
             StringBuilder strSql = new StringBuilder();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                strSql.Append("<tr><td class='STYLE14'>会议名称</td><td colspan='3'>" + dt.Rows[i]["meet_name"] + dt.Rows[i]["meet_py"] + "</td><td class='STYLE14'>会议周期</td><td width ='90px'>" + dt.Rows[i]["periods"] + "</td></tr>");
-                strSql.Append("<tr><td class='STYLE14'>会议主席</td><td width ='90px'>" + dt.Rows[i]["presider"] + "</td><td class='STYLE14'>会议等级</td><td width ='90px'>" + dt.Rows[i]["grade"] + "</td><td class='STYLE14'>会议地点</td><td width ='90px'>" + dt.Rows[i]["place"] + "</td></tr>");
-                strSql.Append("<tr><td class='STYLE14'>主办部门</td><td width ='90px'>" + dt.Rows[i]["hold"] + "</td><td  class='STYLE14'>备注</td><td colspan='3'>" + dt.Rows[i]["remark"] + "</td></tr>");
+                strSql.Append("<tr><td class='STYLE14'>会议名称</td><td colspan='3'>" + HttpUtility.HtmlEncode(dt.Rows[i]["meet_name"].ToString()) + HttpUtility.HtmlEncode(dt.Rows[i]["meet_py"].ToString()) + "</td><td class='STYLE14'>会议周期</td><td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["periods"].ToString()) + "</td></tr>");
+                strSql.Append("<tr><td class='STYLE14'>会议主席</td><td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["presider"].ToString()) + "</td><td class='STYLE14'>会议等级</td><td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["grade"].ToString()) + "</td><td class='STYLE14'>会议地点</td><td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["place"].ToString()) + "</td></tr>");
+                strSql.Append("<tr><td class='STYLE14'>主办部门</td><td width ='90px'>" + HttpUtility.HtmlEncode(dt.Rows[i]["hold"].ToString()) + "</td><td  class='STYLE14'>备注</td><td colspan='3'>" + HttpUtility.HtmlEncode(dt.Rows[i]["remark"].ToString()) + "</td></tr>");
             }
             divtext.InnerHtml = strSql.ToString();
             DataTable dts = new DataTable();
@@ -41,7 +42,7 @@ namespace Meeting.ZX
             strSqls.Append("<tr><td class='STYLE15'>参会人员</td><td  class='STYLE15'>部门</td></tr>");
             for (int i = 0; i < dts.Rows.Count; i++)
             {
-                strSqls.Append("<tr><td>" + dts.Rows[i]["emp_name"] + "</td><td >" + dts.Rows[i]["dept_name"] + "</td></tr>");
+                strSqls.Append("<tr><td>" + HttpUtility.HtmlEncode(dts.Rows[i]["emp_name"].ToString()) + "</td><td >" + HttpUtility.HtmlEncode(dts.Rows[i]["dept_name"].ToString()) + "</td></tr>");
             }
             div1.InnerHtml = strSqls.ToString();
         }
