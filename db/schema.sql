@@ -4,8 +4,8 @@
 -- Columns are the ones the pages, Query classes and flow gateways read and write.
 -- NOT NULL marks what AutoValidator must report when a form leaves it empty: the id and
 -- detail-key columns, meets.meet_name, meeting.date_meeting, meetinglog.content,
--- meetingprogress.progress. No primary or unique keys except the sheet-number counter's:
--- Emeetdel saves an existing meet_id again with Insert, so meets takes a second row of it.
+-- meetingprogress.progress. No primary or unique keys except the sheet-number counter's and
+-- flow_attach's (one row per item of a sheet).
 
 CREATE DATABASE IF NOT EXISTS hs CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
 CREATE DATABASE IF NOT EXISTS hj CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;

@@ -99,6 +99,28 @@ public class MeetingTypeTests
     }
 
     [Fact]
+    public void Meetss_NameWithACharacterOfOneByte_IsSavedWithStarInitial()
+    {
+        string name = "Köln周例会" + Uid();
+        var w = AddStaff(Open().Set("TBmeet_name", name), "10001", "张三", "行政部");
+        string id = w.Fields["TBmeet_id"];
+        w.Click("IBSave");
+        Assert.Contains("保存成功", w.Html);
+        Assert.Equal("K*lnzlh" + name.Substring(7), Db.Scalar($"select meet_py from hs.meets where meet_id='{id}'"));
+    }
+
+    [Theory]
+    [InlineData("/ZX/Meetss.aspx?a=周")]
+    [InlineData("/ZX/Emeetdel.aspx?a=T0")]
+    [InlineData("/ZX/Emeeting.aspx")]
+    [InlineData("/ZX/Emeetinglog.aspx?a=Z0")]
+    public void CloseButton_ReloadsTheParentPage(string url)
+    {
+        var html = new WebForm().Get(url).Click("IBClose").Html;
+        Assert.Contains("<script language=javascript>parent.location.reload();</script>", html);
+    }
+
+    [Fact]
     public void Meetss_EmptyName_ShowsMessage_WritesNothing()
     {
         var w = AddStaff(Open(), "10003", "王五", "信息部");
@@ -128,7 +150,7 @@ public class MeetingTypeTests
     }
 
     [Fact]
-    public void Emeetdel_AmendsAttendees_ReplacesMeetemp()
+    public void Emeetdel_AmendsTypeAndAttendees_UpdatesMeetsReplacesMeetemp()
     {
         string name = "修改测试" + Uid();
         string id = SeedType(name);
@@ -137,8 +159,10 @@ public class MeetingTypeTests
         Assert.Equal(new[] { "内部|10001|张三|行政部", "来宾|90001|来宾甲|外单位" }, w.Grid());
         w.PostBack("GridViewRow", "DEL1");
         AddStaff(w, "10004", "赵六", "生产部");
-        w.Click("IBSave");
+        w.Set("TBmeet_name", "Köln" + name).Set("TBplace", "三号会议室").Click("IBSave");
         Assert.Contains("保存成功", w.Html);
+        Assert.Equal(new[] { $"Köln{name}|K*lnxgcs{name.Substring(4)}|三号会议室" },
+            MinutesTests.Col($"select meet_name, meet_py, place from hs.meets where meet_id='{id}'"));   // the one row, updated
         var e = Db.Rows($"select emp_no from hs.meetemp where meet_id='{id}' order by emp_no");
         Assert.Equal("10001,10004", string.Join(",", e.Rows.Cast<System.Data.DataRow>().Select(r => r[0])));
     }

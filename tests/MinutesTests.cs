@@ -217,6 +217,16 @@ public class MinutesTests
     }
 
     [Fact]
+    public void Del_MeetingWithoutMinutesAndNoEarlierSameNameMeeting_OpensEmpty()
+    {
+        string id = Meeting(NewId(), "首次会" + Guid.NewGuid().ToString("N").Substring(0, 6), 1);
+        var w = new WebForm().Get("/ZX/Emeetingdel.aspx?a=" + id);
+        Assert.Equal(HttpStatusCode.OK, w.Status);
+        Assert.StartsWith("首次会", w.Fields["TBmeet_name"]);
+        Assert.Empty(w.Grid());
+    }
+
+    [Fact]
     public void LogPreview_ShowsTheMeetingNameAndItems()
     {
         string id = Meeting(NewId(), "预览会", -2);

@@ -138,8 +138,10 @@ namespace Meeting.ZX
             string mRet = AutoValidator.CheckValue(this.Page, "hs", "meets", GetUIvalues_meets());
             mRet += CheckMaster();
             if (mRet != "") { Pages.Show(this.Page, mRet); return; }
-            // The detail rows are written only when exactly one master row was inserted.
-            int mRet1 = new Sysmis.Data.eTable("hs", "meets").Insert(GetUIvalues_meets());
+            // The stored type is updated (a new one, after reset, inserted); the detail rows are
+            // written only when exactly one master row was saved.
+            int mRet1 = new Sysmis.Data.eTable("hs", "meets").Update(GetUIvalues_meets(), "meet_name=@meet_name,meet_py=@meet_py,presider=@presider,periods=@periods,grade=@grade,hold=@hold,place=@place,emp_apply=@emp_apply,date_apply=@date_apply,remark=@remark");
+            if (mRet1 == 0) mRet1 = new Sysmis.Data.eTable("hs", "meets").Insert(GetUIvalues_meets());
 
             if (mRet1 == 1)
             {
@@ -165,7 +167,7 @@ namespace Meeting.ZX
         protected void IBClose_click(object sender, EventArgs e)
         {
 
-            Response.Write("<script language=javascript>parent.location.href = parent.location.reload();</script>");
+            Response.Write("<script language=javascript>parent.location.reload();</script>");
         }
         /*******
          * 以TBxxx_xxx为基础查询条件项,进行按键查询.  附带锁定功能.
@@ -416,9 +418,10 @@ namespace Meeting.ZX
                 if (RBLemp_type.SelectedValue.Equals("2"))
                 {
                     TBemp_no.CssClass = "";
-                    // A guest has no employee lookup, so a generated number fills emp_no and the
-                    // name fields become editable.
-                    TBemp_no.Text = SheetNo.getSheetNo("emp_name", "0000", "00", "00", "0");
+                    // A guest has no employee lookup: the row keeps its number (a generated one only
+                    // when it has none) and the name fields become editable.
+                    if (TBemp_no.Text.Trim().Equals(""))
+                        TBemp_no.Text = SheetNo.getSheetNo("emp_name", "0000", "00", "00", "0");
                     
                     TBemp_no.Attributes.Remove("readonly");
                     TBemp_name.Attributes.Remove("readonly");
@@ -523,9 +526,9 @@ namespace Meeting.ZX
             byte[] array = new byte[2];
             array = System.Text.Encoding.Default.GetBytes(c);
             // Two bytes are combined into one code. For example, bytes 200 and 10 give 200*256+10
-            // = 51210, which falls in the "q" band below. A character that encodes to one byte has
-            // no array[1], and reading it throws.
-            int i = array[0] * 256 + array[1];
+            // = 51210, which falls in the "q" band below. A character that encodes to one byte gets
+            // code 0, which gives "*".
+            int i = array.Length < 2 ? 0 : array[0] * 256 + array[1];
             // The thresholds rise in order and each test relies on the ones before it having
             // failed. Codes below the first band or above the last give "*".
             if (i < 45217) return "*";

@@ -228,6 +228,9 @@ namespace Meeting.ZX
                 // the same call as the meetemp copies.
                 for (int i = 0; i < dtnew.Rows.Count; i++)
                 {
+                    // A default attendee already in the list is not added a second time.
+                    if (dtMeetingemp.Select("emp_no = '" + dtnew.Rows[i]["emp_no"].ToString().Replace("'", "''") + "'").Length > 0)
+                        continue;
                     DataRow drNew = dtMeetingemp.NewRow();
                     drNew["meeting_id"] = this.TBmeeting_id.Text;
                     drNew["emp_type"] = dtnew.Rows[i]["emp_type"].ToString();
@@ -243,9 +246,9 @@ namespace Meeting.ZX
                 bllMaster = new Sysmis.Data.eTable("hs", "meetingemp");
                 int iDetail = bllMaster.Insert(dtMeetingemp);
                 
-                // When no attendee row is inserted, no message is shown even though the master row
-                // exists.
-                if (iDetail > 0)
+                // Unless every attendee row is written, the master row is removed again and the save
+                // is reported as failed.
+                if (iDetail == dtMeetingemp.Rows.Count)
                 {
                     try
                     {
@@ -260,13 +263,18 @@ namespace Meeting.ZX
                         Sysmis.Common.Utility.Pages.Show(this.Page, "保存失败!");
                     }
                 }
+                else
+                {
+                    new Sysmis.Data.eTable("hs", "meeting").Delete(GetUIValues_key());
+                    Sysmis.Common.Utility.Pages.Show(this.Page, "保存失败!");
+                }
                 
             }    
             else Sysmis.Common.Utility.Pages.Show(this.Page, "保存失败!");
         }
         protected void IBClose_click(object sender, System.EventArgs e)
         {
-            Response.Write("<script language=javascript>parent.location.href = parent.location.reload();</script>");
+            Response.Write("<script language=javascript>parent.location.reload();</script>");
         }
         protected void IBSearch_Click(object sender, EventArgs e)
         {
@@ -422,25 +430,15 @@ this.TBdate_end.Text = "";
         //详细界面-----------------------------------------
         private System.Collections.SortedList GetUIvalues_meetingemp()
         {
-            // The filter uses the same quote doubling as GetDbData.
-            string filter = "meet_id = '" + TBmeet_idm.Text.Replace("'", "''") + "'";
-            System.Data.DataTable dtnew = new System.Data.DataTable();
-            dtnew = new Sysmis.Data.eTable("hs", "meetemp").GetDataSet(
-                "emp_type,emp_no,emp_name,dept_name", filter);
-
+            // The selected attendee, from the same fields as GetUIvalues_meetingemp_update.
             SortedList slValues = new SortedList();
-            // Each pass overwrites the same keys, so only the last meetemp row's values are kept;
-            // with no rows the list comes back empty.
-            for (int i = 0; i < dtnew.Rows.Count; i++)
-            {
-                slValues["meeting_id"] = TBmeeting_id.Text;
-                slValues["emp_type"] = dtnew.Rows[i]["emp_type"].ToString();
-                slValues["emp_no"] = dtnew.Rows[i]["emp_no"].ToString();
-                slValues["emp_name"] = dtnew.Rows[i]["emp_name"].ToString();
-                slValues["dept_name"] = dtnew.Rows[i]["dept_name"].ToString();
-                slValues["post"] = "";
-                slValues["rpt_file"] = "";
-            }
+            slValues["meeting_id"] = TBmeeting_id.Text;
+            slValues["emp_type"] = this.HDemp_type.Value;
+            slValues["emp_no"] = this.HDemp_nom.Value;
+            slValues["emp_name"] = this.HDemp_namem.Value;
+            slValues["dept_name"] = this.HDdept_name.Value;
+            slValues["post"] = this.HDpost.Value;
+            slValues["rpt_file"] = this.HDrpt_file.Value;
             
             return slValues;
 

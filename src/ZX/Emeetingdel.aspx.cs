@@ -119,6 +119,8 @@ namespace Meeting.ZX
                 string searchStr1 = "meet_name like'" + TBmeet_name.Text.Replace("'", "''") + "%'and date_meeting" + " <'" + System.DateTime.Today + "'order by date_meeting desc";
                 DataTable dtmeeting = new DataTable();
                 dtmeeting = new eTable("hs", "meeting").GetDataSet("meeting_id,meet_name,date_meeting", searchStr1);
+                // No earlier meeting of that name: the minutes start empty.
+                if (dtmeeting.Rows.Count == 0) return;
                 string searchStr2 = "meeting_id ='" + dtmeeting.Rows[0]["meeting_id"].ToString().Replace("'", "''") + "'";
                 DataTable dtmeetinglog1 = new DataTable();
                 dtmeetinglog1 = new eTable("hs", "meetinglog").GetDataSet("meeting_id, item_no,content,emp_no,emp_name,dept_no,dept_name,hasten", searchStr2);
@@ -209,7 +211,7 @@ namespace Meeting.ZX
         /// <param name="e"></param>
         protected void IBClose_click(object sender, EventArgs e)
         {
-            Response.Write("<script language=javascript>parent.location.href = parent.location.reload();</script>");
+            Response.Write("<script language=javascript>parent.location.reload();</script>");
         }
 
         #endregion
@@ -469,7 +471,8 @@ namespace Meeting.ZX
             {
                 str = str + dtemp.Rows[i]["emp_name"].ToString() + ",";
             }
-            dtemp.Rows[0]["emp_name"] = str;
+            if (dtemp.Rows.Count > 0)
+                dtemp.Rows[0]["emp_name"] = str;
             DataSet ds = new DataSet();
             dtmeeting.TableName = "meeting";
             ds.Tables.Add(dtmeeting.Copy());

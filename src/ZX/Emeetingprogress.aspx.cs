@@ -141,7 +141,7 @@ namespace Meeting.ZX
         {
             // The script reloads the parent frame, which closes this page when it is hosted inside
             // it.
-            Response.Write("<script language=javascript>parent.location.href = parent.location.reload();</script>");
+            Response.Write("<script language=javascript>parent.location.reload();</script>");
         }
         #endregion
 

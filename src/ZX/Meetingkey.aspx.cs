@@ -133,7 +133,7 @@ namespace Meeting.ZX
         {
          
             ResetUIValues_meetinglog();
-            dtMeetinglog.Rows.Clear();
+            GetDbData();
         }
 
         protected void IBSave_click(object sender, System.EventArgs e)
@@ -322,7 +322,8 @@ namespace Meeting.ZX
             {
                 dtMeetinglog = Sysmis.Common.DataTables.dtEdit.Delete(dtMeetinglog, ItemIndex);
                 Sysmis.Common.DataTables.dtEdit.SetItemInt(dtMeetinglog, "item_no");
-               
+                new eTable("hs", "meetinglog").Delete("item_no", GetUIValues_key());
+                new eTable("hs", "meetinglog").Insert(dtMeetinglog);
 
                 ResetUIValues_meetinglog();
                 Meeting.pubs.BtnState.SetBtnState4(this.Page, 0);

@@ -175,7 +175,7 @@ namespace Meeting.ZX
         }
         protected void IBClose_click(object sender, System.EventArgs e)
         {
-            Response.Write("<script language=javascript>parent.location.href = parent.location.reload();</script>");
+            Response.Write("<script language=javascript>parent.location.reload();</script>");
         }
 
         protected void IBSave_click(object sender, System.EventArgs e)

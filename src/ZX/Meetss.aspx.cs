@@ -164,7 +164,7 @@ namespace Meeting.ZX
         //关闭显示
         protected void IBClose_click(object sender, EventArgs e)
         {
-            Response.Write("<script language=javascript>parent.location.href = parent.location.reload();</script>");
+            Response.Write("<script language=javascript>parent.location.reload();</script>");
         }
 
         //查询
@@ -409,9 +409,10 @@ namespace Meeting.ZX
                 if (RBLemp_type.SelectedValue.Equals("2"))
                 {
                     TBemp_no.CssClass = "";
-                    // A guest has no staff number, so a generated number fills the emp_no field
-                    // instead.
-                    TBemp_no.Text = SheetNo.getSheetNo("emp_name", "0000", "00", "00", "0");
+                    // A guest has no staff number: the row keeps the number generated for it, and
+                    // only a row without one gets a generated number.
+                    if (TBemp_no.Text.Trim().Equals(""))
+                        TBemp_no.Text = SheetNo.getSheetNo("emp_name", "0000", "00", "00", "0");
                     TBemp_no.Attributes.Remove("readonly");
                     TBemp_name.Attributes.Remove("readonly");
                     TBdept_name.Attributes.Remove("readonly");
@@ -514,9 +515,8 @@ namespace Meeting.ZX
             byte[] array = new byte[2];
             array = System.Text.Encoding.Default.GetBytes(c);
             // Builds a two-byte code from the system default ANSI encoding: first byte × 256 +
-            // second byte. A character that encodes to one byte leaves array[1] out of range and
-            // throws.
-            int i = array[0] * 256 + array[1];
+            // second byte. A character that encodes to one byte gets code 0, which gives "*".
+            int i = array.Length < 2 ? 0 : array[0] * 256 + array[1];
 
             // The thresholds are ascending lower bounds; each letter covers codes up to the next
             // bound. Codes outside the whole range give "*".
